@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class CatchFishUI : MonoBehaviour
+{
+    private Camera camera;
+	public void Start ()
+	{
+       var cameraObj =  GameObject.FindWithTag("MainCamera");
+	    if (cameraObj)
+	    {
+	       camera = cameraObj.GetComponent<Camera>();
+	    }
+	}
+	
+	void Update ()
+	{
+	    if (Input.GetMouseButton(0) && camera)
+	    {
+	        Debug.Log(Input.mousePosition);
+	        transform.position = camera.ViewportToWorldPoint(camera.ScreenToViewportPoint(Input.mousePosition));
+	    }
+	}
+}

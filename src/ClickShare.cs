@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ClickShare:MonoBehaviour
+{
+    public ScreenShot ScreenShot;
+
+    public void Share()
+    {
+    }
+}
