@@ -28,6 +28,7 @@ public class ChildLock : MonoBehaviour {
         if (UiLabelInput.text.IsNOTNullOrEmpty() && Convert.ToInt32(UiLabelInput.text) == number)
         {
             gameObject.SetActive(false);
+            if (OnUnlock != null) OnUnlock();
         }
         else
         {

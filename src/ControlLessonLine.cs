@@ -1,5 +1,5 @@
 using UnityEngine;
-using Account;
+using static Account;
 public class ControlLessonLine : FarmActionBase
 {
 

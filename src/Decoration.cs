@@ -1,4 +1,3 @@
-using SimpleFramework.Script;
 using System;
 using UnityEngine;
 

@@ -14,6 +14,14 @@ public class GlobleCursor : MonoBehaviour {
     /// </summary>
     public GameObject CursorEffectRoot;
 
+    /// <summary>
+    /// 光标在CursorEffectRoot下的子对象序号
+    /// </summary>
+    public static class CursorEffect
+    {
+        public const int MoveParticle = 0;
+    }
+
     public void Awake()
     {
         Instance = this;

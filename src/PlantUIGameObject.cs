@@ -1,5 +1,4 @@
 using UnityEngine;
-using Global;
 /// <summary>
 /// Drag image that reports entering and leaving a basket collider.
 /// </summary>

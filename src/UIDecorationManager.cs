@@ -1,6 +1,4 @@
 using Assets.Script.CommandBuffer;
-using DG.Tweening;
-using SimpleFramework.Script;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

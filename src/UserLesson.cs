@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CAPI;
 /// <summary>
 /// Marks each lesson of a line as done, current or locked from the account's saved schedule.
 /// </summary>

@@ -4,6 +4,7 @@ using Assets.Tools.Script.Event;
 using ObneRex.Server.Core;
 using ObneRex.Server.RPC;
 using UnityEngine;
+using Integrations.Zxing;
 
 namespace Assets.Script.Activation
 {
