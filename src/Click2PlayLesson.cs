@@ -5,10 +5,10 @@ public class Click2PlayLesson : Lesson {
     public ActionList finish;
 
     /// <summary>
-    /// Index 0 holds the start actions and index 1 the finish actions.
+    /// Slots 2 and 3 hold the start and finish actions, where Click2PlayInterAction.Init reads them.
     /// </summary>
     public override object[] SetParam()
     {
-        return new object[] { Start, finish};
+        return new object[] { null, null, Start, finish};
     }
 }

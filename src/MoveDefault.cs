@@ -69,7 +69,7 @@ public class MoveDefault : MonoBehaviour, ICharacterBehaviour.IMove
             {
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(Current.Target.position - transform.position, Vector3.up),
                     Time.deltaTime * Current.rotSpeed);
-                transform.Translate(transform.forward * Time.deltaTime * Current.speed);
+                transform.Translate(transform.forward * Time.deltaTime * Current.speed, Space.World);
             }
             else
             {

@@ -1,3 +1,5 @@
+using System;
+using Assets.Tools.Script.Helper;
 using UnityEngine;
 using Xunit;
 
@@ -26,5 +28,20 @@ public class AccountTests : EngineTest
         Assert.Equal(new[] { "intro" }, a.StoryOver);
         Assert.Equal(3, a.Creativity.value);
         Assert.Equal(2, a.UserLessonLines.Find(l => l.LineName == "MainLine").schedule);
+    }
+
+    [Fact]
+    public void ScheduleDatesAndPatchBytesSurviveTheRoundTrip()
+    {
+        DateTime done = new DateTime(2016, 5, 1, 8, 30, 0, DateTimeKind.Local);
+        Account a = new Account { PatchDll = new byte[] { 1, 2, 3 } };
+        a.LessonSchedule["Lesson1"] = 4;
+        a.UserLessonLines.Add(new LessonLine.UserLessonLine { LineName = "MainLine", FinishDate = done });
+        Account b = SeralizeHelper.FromByteString<Account>(SeralizeHelper.ToByteString(a));
+        Assert.Equal(4, b.LessonSchedule["Lesson1"]);
+        Assert.Equal(done, b.UserLessonLines[0].FinishDate);
+        Assert.Equal(new byte[] { 1, 2, 3 }, b.PatchDll);
+        Assert.Null(b.PatchPdb);
+        Assert.Null(b.UID);
     }
 }
