@@ -83,9 +83,7 @@ public class GBDrawLine : MonoBehaviour
         sprite.height = _thickness;
         line.transform.localPosition = new Vector3(p1.x, p1.y, 0);
 
-        // Atan covers only -90..90 degrees, and dx = 0 gives ±90, so a leftward segment is drawn
-        // with the same rotation as a rightward one.
-        float angle = (float)Math.Atan(direction.y / direction.x);
+        float angle = (float)Math.Atan2(direction.y, direction.x);
         Quaternion dd = new Quaternion();
         dd.eulerAngles = new Vector3(0, 0, (float)(angle * 180 / Math.PI));
         line.transform.localRotation = dd;

@@ -196,7 +196,7 @@ namespace UnityEngine
                 {
                     if (comp is MonoBehaviour) Stop((MonoBehaviour)comp);
                     o.destroyed = true;
-                    if (comp != null && comp.go != null) comp.go.components.Remove(comp);
+                    if (!ReferenceEquals(comp, null) && comp.go != null) comp.go.components.Remove(comp);
                     return;
                 }
             }
