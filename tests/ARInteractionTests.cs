@@ -83,15 +83,21 @@ public class ARInteractionTests : EngineTest
         p.SendMessage("OnPress", false);
     }
 
-    [Fact]
-    public void PlantsDraggedIntoTheBasketAreHarvestedAndTheLastPlaysTheEnd()
+    PlantTrackHandler PlantCard(out PlantInterAction ia, out Collider basket)
     {
         Scene();
-        PlantInterAction ia = PlantScene(out Collider basket);
+        ia = PlantScene(out basket);
         PlantTrackHandler h = Target<PlantTrackHandler>("PlantCard");
         h.plant3d = new List<Plant3DGameObject> { Plant(Obj("Carrot")), Plant(Obj("Apple")) };
         Frames(1);
         Track(h, true);
+        return h;
+    }
+
+    [Fact]
+    public void PlantsDraggedIntoTheBasketAreHarvestedAndTheLastPlaysTheEnd()
+    {
+        PlantTrackHandler h = PlantCard(out PlantInterAction ia, out Collider basket);
         Assert.True(h.WorldObject.activeSelf);
 
         Plant3DGameObject carrot = h.plant3d[0];
@@ -122,12 +128,7 @@ public class ARInteractionTests : EngineTest
     [Fact]
     public void APlantLetGoOffTheBasketGoesBackAndLosingTheCardClearsTheHarvest()
     {
-        Scene();
-        PlantInterAction ia = PlantScene(out Collider basket);
-        PlantTrackHandler h = Target<PlantTrackHandler>("PlantCard");
-        h.plant3d = new List<Plant3DGameObject> { Plant(Obj("Carrot")), Plant(Obj("Apple")) };
-        Frames(1);
-        Track(h, true);
+        PlantTrackHandler h = PlantCard(out PlantInterAction ia, out Collider basket);
         Plant3DGameObject carrot = h.plant3d[0];
         carrot.SendMessage("OnPress", true);
         ia.plantUI.SendMessage("OnTriggerEnter", basket);
