@@ -14,14 +14,19 @@ using Object = UnityEngine.Object;
 static class Program
 {
     const BindingFlags Declared = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+    const BindingFlags Statics = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly;
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     static readonly Assembly[] Assemblies = { Assembly.Load("Stubs"), Assembly.Load("Src") };
     static readonly Type[] Types = Assemblies.SelectMany(a => a.GetTypes()).ToArray();
     static readonly Dictionary<string, GameObject> Names = new();
     static readonly Dictionary<string, string> Levels = new();
+    static readonly Dictionary<string, Object> Assets = new();
     static readonly Dictionary<string, int> Arity = new() { ["new"] = 2, ["add"] = 3, ["set"] = 3, ["push"] = 2, ["call"] = 2, ["send"] = 3,
         ["active"] = 3, ["get"] = 2, ["mouse"] = 3, ["track"] = 3, ["frames"] = 2, ["wait"] = 2, ["resource"] = 3, ["level"] = 3 };
     static int errors;
+
+    // A class named where an object is: its static members.
+    record Static(Type Type);
 
     static int Main(string[] args)
     {
@@ -136,9 +141,10 @@ static class Program
     {
         var (o, p) = Target(spec);
         object target = GetPath(o, p[..^1]);
-        MethodInfo m = Methods(target.GetType()).FirstOrDefault(x => x.Name == p[^1] && x.GetParameters().Length >= args.Length
+        var st = target as Static;
+        MethodInfo m = Methods(st?.Type ?? target.GetType(), st != null ? Statics : Declared).FirstOrDefault(x => x.Name == p[^1] && x.GetParameters().Length >= args.Length
             && x.GetParameters().Skip(args.Length).All(q => q.IsOptional)) ?? throw new Exception($"no method {p[^1]} taking {args.Length}");
-        object r = m.Invoke(target, m.GetParameters().Select((q, i) => i < args.Length ? Value(args[i], q.ParameterType) : q.DefaultValue).ToArray());
+        object r = m.Invoke(st != null ? null : target, m.GetParameters().Select((q, i) => i < args.Length ? Value(args[i], q.ParameterType) : q.DefaultValue).ToArray());
         if (m.ReturnType != typeof(void)) Console.WriteLine($"{spec} = {Show(r)}");
     }
 
@@ -157,11 +163,18 @@ static class Program
     static Type FindType(string name, Type baseType) =>
         Types.FirstOrDefault(x => (x.Name == name || x.FullName.Replace('+', '.') == name) && baseType.IsAssignableFrom(x));
 
-    // NAME[.TYPE][.MEMBER...]: the object or its component, and the members to follow.
+    // NAME[.TYPE][.MEMBER...]: the object or its component, and the members to follow; or TYPE.MEMBER...: a class's statics.
     static (object, string[]) Target(string spec)
     {
         string[] p = spec.Split('.');
-        GameObject go = Obj(p[0]);
+        GameObject go;
+        try { go = Obj(p[0]); }
+        catch (Exception)
+        {
+            for (int k = p.Length; k > 0; k--)
+                if (FindType(string.Join(".", p[..k]), typeof(object)) is Type type) return (new Static(type), p[k..]);
+            throw;
+        }
         for (int k = 2; k <= p.Length; k++)
         {
             Type type = FindType(string.Join(".", p[1..k]), typeof(Component));
@@ -170,24 +183,32 @@ static class Program
         return (go, p[1..]);
     }
 
-    static IEnumerable<MethodInfo> Methods(Type t)
+    static IEnumerable<MethodInfo> Methods(Type t, BindingFlags flags = Declared)
     {
         for (; t != null; t = t.BaseType)
-            foreach (MethodInfo m in t.GetMethods(Declared)) yield return m;
+            foreach (MethodInfo m in t.GetMethods(flags)) yield return m;
     }
 
-    static MemberInfo Member(Type t, string name)
+    // The member of an object, or a class's static one, and the object to read it on (null for a static).
+    static (MemberInfo, object) Member(object o, string name)
     {
-        for (Type b = t; b != null; b = b.BaseType)
+        var st = o as Static;
+        for (Type b = st?.Type ?? o.GetType(); b != null; b = b.BaseType)
         {
-            MemberInfo m = (MemberInfo)b.GetField(name, Declared) ?? b.GetProperty(name, Declared);
-            if (m != null) return m;
+            MemberInfo m = (MemberInfo)b.GetField(name, st != null ? Statics : Declared) ?? b.GetProperty(name, st != null ? Statics : Declared);
+            if (m != null) return (m, st != null ? null : o);
         }
-        throw new Exception($"{t.Name} has no {name}");
+        throw new Exception($"{st?.Type.Name ?? o.GetType().Name} has no {name}");
     }
 
-    static object Get(object o, string name) => int.TryParse(name, out int i) ? ((IList)o)[i]
-        : Member(o.GetType(), name) is FieldInfo f ? f.GetValue(o) : ((PropertyInfo)Member(o.GetType(), name)).GetValue(o);
+    // A step is a dictionary's key (as shown), a list's index or a member.
+    static object Get(object o, string name)
+    {
+        if (o is IDictionary d && d.Keys.Cast<object>().FirstOrDefault(k => Show(k) == name) is object key) return d[key];
+        if (int.TryParse(name, out int i)) return ((IList)o)[i];
+        var (m, on) = Member(o, name);
+        return m is FieldInfo f ? f.GetValue(on) : ((PropertyInfo)m).GetValue(on);
+    }
 
     static object GetPath(object o, string[] p) => p.Aggregate(o, Get);
 
@@ -200,8 +221,8 @@ static class Program
             if (inner.GetType().IsValueType) SetPath(o, p[..1], _ => inner);
         }
         else if (int.TryParse(p[0], out int i)) ((IList)o)[i] = value(o.GetType().IsArray ? o.GetType().GetElementType() : o.GetType().GetGenericArguments()[0]);
-        else if (Member(o.GetType(), p[0]) is FieldInfo f) f.SetValue(o, value(f.FieldType));
-        else { var pi = (PropertyInfo)Member(o.GetType(), p[0]); pi.SetValue(o, value(pi.PropertyType)); }
+        else if (Member(o, p[0]) is (FieldInfo f, var on)) f.SetValue(on, value(f.FieldType));
+        else if (Member(o, p[0]) is (PropertyInfo pi, var on2)) pi.SetValue(on2, value(pi.PropertyType));
     }
 
     // The scene's serialized fields are never null: lists, arrays, strings and [Serializable] classes come filled.
@@ -224,7 +245,7 @@ static class Program
         return o;
     }
 
-    // VALUE by the target's type: null, "text", numbers, true/false, x,y[,z[,w]], an enum member, NAME, NAME.TYPE.
+    // VALUE by the target's type: null, "text", numbers, true/false, x,y[,z[,w]], an enum member, NAME, NAME.TYPE, an asset's NAME.
     static object Value(string s, Type t)
     {
         if (s == "null") return null;
@@ -238,10 +259,22 @@ static class Program
         if (t.IsPrimitive) return Convert.ChangeType(s, t, Inv);
         if (t.IsValueType) return Activator.CreateInstance(t, s.Split(',').Select(v => (object)float.Parse(v, Inv)).ToArray());
         if (t == typeof(GameObject)) return Obj(s);
+        if (typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t)) return Asset(s, t);
         var (o, rest) = Target(s);
         if (rest.Length > 0) throw new Exception("not an object: " + s);
         o = o is GameObject go ? go.GetComponent(t) : o;
         return t.IsInstanceOfType(o) ? o : throw new Exception($"{s} has no {t.Name}");
+    }
+
+    // An asset of the scene, made at its name's first use (a texture 64x64, a clip a second of silence), the same one after.
+    static Object Asset(string name, Type t)
+    {
+        if (!Assets.TryGetValue(name, out Object a))
+            Assets[name] = a = t == typeof(AudioClip) ? AudioClip.Create(name, 44100, 1, 44100, false) : t == typeof(Material) ? new Material((Shader)null)
+                : t == typeof(RenderTexture) ? new RenderTexture(64, 64, 24) : t.IsAssignableFrom(typeof(Texture2D)) ? new Texture2D(64, 64)
+                : (Object)Activator.CreateInstance(t, true);
+        a.name = name;
+        return t.IsInstanceOfType(a) ? a : throw new Exception($"{name} is a {a.GetType().Name}");
     }
 
     static string Show(object v) => v switch
