@@ -10,7 +10,7 @@ public class ControlLessonLine : FarmActionBase
 		base.Play (end);
 
 		// Advances the line past the finished lesson, then files each of its abilities into the
-		// matching account list.
+		// matching account list and saves them.
 		lessonLine.Next (CurrentFinish);
 		foreach (Ability ab in CurrentFinish.Ability) {
 			// Ability types not listed here are skipped.
@@ -32,6 +32,7 @@ public class ControlLessonLine : FarmActionBase
 				break;
 			}
 		}
+		UserAccount.Instance.Save ();
 		// Re-evaluates the current lesson after the line and abilities change.
 		SceneManager.Instance.lessonLineManager.CheckCurrentLesson ();
 		DebugConsole.Log (ActionName);

@@ -16,11 +16,12 @@ public class GlobleDialog : MonoBehaviour {
 
     public void Click()
     {
-        foreach (ShowDialog dialog in DialogActions)
+        // Taken out of the set first: ending a dialog may register the next one.
+        List<ShowDialog> dialogs = new List<ShowDialog>(DialogActions);
+        DialogActions.Clear();
+        foreach (ShowDialog dialog in dialogs)
         {
             dialog.End();
         }
-        // Cleared after the loop, as changing a HashSet while iterating it throws.
-        DialogActions.Clear();
     }
 }

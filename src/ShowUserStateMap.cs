@@ -81,6 +81,7 @@ public class ShowUserStateMap : MonoBehaviour
         Levels.Add(level);
         tween.Tweeners.Add(reactivtyNodes[level - 1]);
 
+        Player.onEnd -= EndShow;
         Player.onEnd += EndShow;
         Player.SetCurrent(list);
         Player.Restart();

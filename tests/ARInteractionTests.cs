@@ -314,12 +314,15 @@ public class ARInteractionTests : EngineTest
         Assert.True(h.WorldOBject.activeSelf && !h.ShowOBject.activeSelf);
         Swipe(fruit, 100, 500);
         Assert.True(fruit.SubObjects[0].GetComponent<Rigidbody>().useGravity);
+        done.SetActive(false);
 
         Harvest(fruit.SubObjects[0].GetComponent<Plant3DGameObject>(), basket, plant);
         Assert.False(fruit.SubObjects[0].gameObject.activeSelf);
         Assert.Equal(1, plant.BasketUI.Progress);
         Harvest(fruit.SubObjects[2].GetComponent<Plant3DGameObject>(), basket, plant);
         Assert.Equal(3, Lit);
+        Frames(1);
+        Assert.True(done.activeSelf);
 
         Track(h, false);
         Assert.True(fruit.SubObjects[0].gameObject.activeSelf && !fruit.SubObjects[0].GetComponent<Rigidbody>().useGravity);

@@ -161,6 +161,7 @@ public class ActionTests : EngineTest
         say.uiDialog = Add<UILabel>("Label");
         say.dialog = "Well done";
         say.Tweeners.Add(e);
+        Step<ShowDialog>(list);
         Player(list);
         Wake();
 
@@ -180,6 +181,8 @@ public class ActionTests : EngineTest
         Assert.Equal(1, d.UiSprite.fillAmount);
         Assert.Equal(1, e.UiSprite.fillAmount);
         Assert.Equal("Well done", say.uiDialog.text);
+        Assert.Equal(0, ends);
+        dialog.Click();
         Assert.Equal(0, ends);
         dialog.Click();
         Assert.Equal(1, ends);

@@ -189,7 +189,7 @@ public class LessonTests : EngineTest
         medal.sound = medal.gameObject.AddComponent<PlayEffectSound>();
         EndLesson end = Add<EndLesson>("End", list.gameObject);
         end.Starter = l0;
-        list.actions.AddRange(new FarmActionBase[] { progress, open, medal, end });
+        list.actions.AddRange(new FarmActionBase[] { open, progress, medal, end });
         ActionPlayer player = Add<ActionPlayer>("Player");
         player.Current = list;
         Frames(5);

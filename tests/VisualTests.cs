@@ -73,6 +73,9 @@ public class VisualTests : EngineTest
         Assert.True(Playing(map.Comprehensive));
         map.gameObject.SetActive(false);
         Assert.False(map.dz.gameObject.activeSelf);
+        map.gameObject.SetActive(true);
+        Frames(40);
+        Assert.Single(GlobeAudio.Instance.GetComponents<AudioSource>(), s => s.clip == map.Comprehensive && s.isPlaying);
     }
 
     [Fact]

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of every interaction: Init starts it, update runs each frame until End, Reset puts it back
-/// to state 0.
+/// Base of every interaction: Init shows and starts it, update runs each frame until End, Reset
+/// puts it back to state 0.
 /// </summary>
 public class InterActionBase : MonoBehaviour
 {
@@ -24,6 +24,7 @@ public class InterActionBase : MonoBehaviour
     {
         state.StateNum = 0;
         running = true;
+        gameObject.SetActive(true);
     }
 
     public virtual void Reset()
