@@ -221,8 +221,12 @@ static class Program
             if (inner.GetType().IsValueType) SetPath(o, p[..1], _ => inner);
         }
         else if (int.TryParse(p[0], out int i)) ((IList)o)[i] = value(o.GetType().IsArray ? o.GetType().GetElementType() : o.GetType().GetGenericArguments()[0]);
-        else if (Member(o, p[0]) is (FieldInfo f, var on)) f.SetValue(on, value(f.FieldType));
-        else if (Member(o, p[0]) is (PropertyInfo pi, var on2)) pi.SetValue(on2, value(pi.PropertyType));
+        else
+        {
+            var (m, on) = Member(o, p[0]);
+            if (m is FieldInfo f) f.SetValue(on, value(f.FieldType));
+            else ((PropertyInfo)m).SetValue(on, value(((PropertyInfo)m).PropertyType));
+        }
     }
 
     // The scene's serialized fields are never null: lists, arrays, strings and [Serializable] classes come filled.
@@ -270,10 +274,12 @@ static class Program
     static Object Asset(string name, Type t)
     {
         if (!Assets.TryGetValue(name, out Object a))
+        {
             Assets[name] = a = t == typeof(AudioClip) ? AudioClip.Create(name, 44100, 1, 44100, false) : t == typeof(Material) ? new Material((Shader)null)
                 : t == typeof(RenderTexture) ? new RenderTexture(64, 64, 24) : t.IsAssignableFrom(typeof(Texture2D)) ? new Texture2D(64, 64)
                 : (Object)Activator.CreateInstance(t, true);
-        a.name = name;
+            a.name = name;
+        }
         return t.IsInstanceOfType(a) ? a : throw new Exception($"{name} is a {a.GetType().Name}");
     }
 
