@@ -250,15 +250,21 @@ public class ARInteractionTests : EngineTest
         return fruit;
     }
 
+    SplitFruitTrackHandler FruitCard(out SplitInterAction ia, out SplitObject fruit)
+    {
+        Scene();
+        ia = SplitIA();
+        SplitFruitTrackHandler h = Target<SplitFruitTrackHandler>("FruitCard");
+        fruit = h.SplitObject = Fruit(h.gameObject, false, false);
+        Frames(1);
+        Track(h, true);
+        return h;
+    }
+
     [Fact]
     public void ASwipeAcrossTheFruitSplitsItApart()
     {
-        Scene();
-        SplitInterAction ia = SplitIA();
-        SplitFruitTrackHandler h = Target<SplitFruitTrackHandler>("FruitCard");
-        SplitObject fruit = h.SplitObject = Fruit(h.gameObject, false, false);
-        Frames(1);
-        Track(h, true);
+        SplitFruitTrackHandler h = FruitCard(out SplitInterAction ia, out SplitObject fruit);
         Assert.True(h.WorldObject.activeSelf && !h.ShowObject.activeSelf);
         EngineHost.SetMouse(new Vector3(100, 300), true);
         fruit.SendMessage("OnDragStart");
@@ -278,12 +284,7 @@ public class ARInteractionTests : EngineTest
     [Fact]
     public void AShortSwipeLeavesTheFruitWholeAndLosingTheCardPutsThePiecesBack()
     {
-        Scene();
-        SplitInterAction ia = SplitIA();
-        SplitFruitTrackHandler h = Target<SplitFruitTrackHandler>("FruitCard");
-        SplitObject fruit = h.SplitObject = Fruit(h.gameObject, false, false);
-        Frames(1);
-        Track(h, true);
+        SplitFruitTrackHandler h = FruitCard(out SplitInterAction ia, out SplitObject fruit);
         Swipe(fruit, 100, 290);
         Assert.True(!ia.TouchUI.activeSelf && fruit.GetComponent<Collider>().enabled);
         Assert.False(fruit.SubObjects[0].GetComponent<Rigidbody>().useGravity || done.activeSelf);
