@@ -31,6 +31,7 @@ public class ActionPlayer : MonoBehaviour {
 	
 	public bool playing = false;
     public bool pausing = false;
+    bool held = false;
 	
 	FarmActionBase PlayingAction;
 
@@ -55,7 +56,7 @@ public class ActionPlayer : MonoBehaviour {
     {
         // A paused player holds its index; Continue resumes from the next action.
         if (pausing)
-        { return; }
+        { held = true; return; }
 
 		if(Current!=null)
 		{
@@ -84,7 +85,13 @@ public class ActionPlayer : MonoBehaviour {
     public void Continue()
     {
         pausing = false;
-        Play();
+        // Only an action that ended during the pause is followed now; a running one still ends
+        // by itself.
+        if (held)
+        {
+            held = false;
+            Play();
+        }
     }
 
     /// <summary>

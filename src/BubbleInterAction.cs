@@ -55,6 +55,12 @@ public class BubbleInterAction : InterActionBase
         // Clears the count before the base reset, so each new tracking session needs three more
         // blows.
         PlayCount = 0;
+        // A blow still held is ended too: its particles are cancelled and the pose dropped.
+        if (delay)
+        {
+            delay.Stop();
+        }
+        BubbleObj.character.skill.Skill(false);
         base.Reset();
         wobj.SetActive(false);
         sobj.SetActive(true);

@@ -17,7 +17,9 @@ public class CatchFishUI : MonoBehaviour
 	    if (Input.GetMouseButton(0) && camera)
 	    {
 	        Debug.Log(Input.mousePosition);
-	        transform.position = camera.ViewportToWorldPoint(camera.ScreenToViewportPoint(Input.mousePosition));
+	        var mouse = Input.mousePosition;
+	        mouse.z = camera.WorldToScreenPoint(transform.position).z;
+	        transform.position = camera.ViewportToWorldPoint(camera.ScreenToViewportPoint(mouse));
 	    }
 	}
 }

@@ -135,6 +135,6 @@ public class ChangeScene:MonoBehaviour
     public static void ChangeBack()
     {
         // Throws if the stack is empty; ChangeSceneAgent.ChangeBack checks the count first.
-        ChangeToScene(sceneStack.Pop() as string);
+        ChangeToScene(sceneStack.Pop() as string, true);
     }
 }

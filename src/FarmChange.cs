@@ -86,8 +86,9 @@ public class FarmArea : Area
         if (cameraPathAnimator)
         {
             SceneManager.Instance.cameraPathManager.PlayAnim(cameraPathAnimator);
-            // Subscribed on each click and removed in the finish handler, so every flight starts
-            // the lesson once.
+            // Removed before it is added and again in the finish handler, so every flight starts
+            // the lesson once, however often the decoration is clicked.
+            cameraPathAnimator.AnimationFinishedEvent -= camerAnimFinish;
             cameraPathAnimator.AnimationFinishedEvent += camerAnimFinish;
         }
     }

@@ -24,7 +24,7 @@ public class Look2GameObject : MonoBehaviour
             var preRot = transform.rotation;
             Quaternion rot = Quaternion.LookRotation(view.ViewTarget.transform.position - transform.position, SpecialUp);
             var rotoffset = Quaternion.AngleAxis(AngleAxis, SpecialUp);
-            rotoffset = Quaternion.AngleAxis(AngleAxisF, SpecialForward);
+            rotoffset = rotoffset * Quaternion.AngleAxis(AngleAxisF, SpecialForward);
 
             transform.rotation = rot;
             if (limit && Vector3.Dot(limit.forward, transform.forward) < limitOffset)

@@ -27,4 +27,10 @@ public class MagnifyingGlass : MonoBehaviour
         ArCamera.targetTexture = ArTexture;
         texture.mainTexture = ArTexture;
     }
+
+    public void OnDestroy()
+    {
+        // The screen-sized texture made in Start is this component's own.
+        Destroy(ArTexture);
+    }
 }

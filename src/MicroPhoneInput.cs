@@ -83,9 +83,9 @@ public class MicroPhoneInput : MonoBehaviour
         Recorder.mute = true;
         // Null selects the default device; the non-looping clip holds ten seconds.
         Recorder.clip = Microphone.Start(null, false, RECORD_TIME, 44100);
-        // Busy-waits on the main thread until the microphone reports a position above zero,
-        // blocking the frame meanwhile.
-        while (Microphone.GetPosition(null) <= 0)
+        // Busy-waits on the main thread until the microphone reports a position above zero, or
+        // has stopped recording (access denied or a failed device), blocking the frame meanwhile.
+        while (Microphone.IsRecording(null) && Microphone.GetPosition(null) <= 0)
         {
             // Wait until the microphone has started delivering samples
         }
@@ -98,7 +98,10 @@ public class MicroPhoneInput : MonoBehaviour
         // Always reads the full ten seconds, so playback includes the silent tail of a shorter
         // recording.
         float[] data = GetClipData(0, 44100 * RECORD_TIME);
-        PlayClipData(data);
+        if (data != null)
+        {
+            PlayClipData(data);
+        }
     }
 
     public void StopRecord()

@@ -12,12 +12,15 @@ public class OSPNative{
 
 
 	/// <summary>
-	/// Each call creates another persistent GameObject, but components are added only on the first
-	/// call.
+	/// Only the first call creates the persistent GameObject and its components; later calls set the
+	/// names.
 	/// </summary>
 	public static void Init(string appEnglishName,string appChineseName){
 		OSPNative.appEnglishName = appEnglishName;
 		OSPNative.appChineseName = appChineseName;
+		if (_pnDeviceInfo != null && _pnSaveFile != null) {
+			return;
+		}
 		GameObject gobj = new GameObject ("OSPNative");
 		if (_pnDeviceInfo == null) {
 			_pnDeviceInfo = gobj.AddComponent<PNDeviceInfo> ();
@@ -29,8 +32,8 @@ public class OSPNative{
 	}
 
 	public static void SaveToAlbum(Texture2D texture){
-		// The month and day have no zero padding, and "hh" is a 12-hour clock.
-		string fileName = OSPNative.appEnglishName+DateTime.Now.ToString("yyyyMdhhmmss");
+		// Zero-padded with a 24-hour clock, so each second of a day has its own name.
+		string fileName = OSPNative.appEnglishName+DateTime.Now.ToString("yyyyMMddHHmmss");
 		_pnSaveFile.SaveToAlbum (texture,fileName);
 	}
 

@@ -34,7 +34,7 @@ public class Option : FGUIInput
     public override void OnPress(bool pressed)
     {
         base.OnPress(pressed);
-        if (!UseClick)
+        if (!UseClick && pressed)
         {
             if (Player.SetCurrent(SelectActions))
             {

@@ -16,7 +16,7 @@ public class PlayNGUITween : FarmActionBase
 	{
 		base.Play (end);
 		process=0;
-		// Example: two tweeners and a PlayTween give 1 + 2 + 1 = 4 calls.
+		// Example: two tweeners and a PlayTween give 1 + 2 + 1 = 4 calls; empty slots are not counted.
 		maxprocess=MaxProcess();
 		foreach(UITweener tweener in Tweeners){
 			if(tweener){
@@ -55,7 +55,7 @@ public class PlayNGUITween : FarmActionBase
 	/// Subclasses can override this to change how many End calls are needed.
 	/// </summary>
 	protected virtual int MaxProcess(){
-		return 1+Tweeners.Count+(PlayTween?1:0);
+		return 1+Tweeners.FindAll(t=>t).Count+(PlayTween?1:0);
 		
 	}
 	public override void End ()

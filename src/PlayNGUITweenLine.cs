@@ -11,8 +11,9 @@ public class PlayNGUITweenLine : FarmActionBase
 	{
 		base.Play (end);
 		process=0;
-		// One End per tweener plus one from Play, so three tweeners need four calls.
-		maxprocess=1+Tweeners.Count;
+		// One End per tweener plus one from Play, so three tweeners need four calls; empty slots are
+		// not counted.
+		maxprocess=1+Tweeners.FindAll(t=>t).Count;
 		foreach(UITweener tweener in Tweeners){
 			if(tweener){
 				Debug.Log("["+ActionName+"]"+process+"/"+maxprocess+" PLAY ");

@@ -24,8 +24,8 @@ public class PutObjectIntoWorld : FarmActionBase
 		}
 		// Places the object using the stored local position, scale and rotation.
 		World.Instance.PutIntoWorld (targetInstance, LocalPostion, LocalScale, LocalRoation);
-		// The active state is set on target, which is the placed object unless a copy was made.
-		target.SetActive(LocalActive);
+		// The active state is set on the placed object, the copy when one was made.
+		targetInstance.SetActive(LocalActive);
 
 		End ();
 	}

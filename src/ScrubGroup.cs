@@ -23,9 +23,9 @@ public class ScrubGroup : MonoBehaviour {
 		var rigid = dropitem.GetComponent<Rigidbody>();
 		if (rigid != null)
 		{
-			// Range(int,int) excludes the upper bound, so x and z are only -1 or 0.
-			int x = UnityEngine.Random.Range(-1, 1);
-			int z = UnityEngine.Random.Range(-1, 1);
+			// Range(int,int) excludes the upper bound, so x and z are -1, 0 or 1.
+			int x = UnityEngine.Random.Range(-1, 2);
+			int z = UnityEngine.Random.Range(-1, 2);
 			rigid.AddForce(x*100, -5, z*100);
 		}
 

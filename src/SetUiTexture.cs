@@ -17,7 +17,7 @@ public class SetUiTexture : FarmActionBase {
 		if(renderer)
 		{
 			// Accessing material gives this renderer its own material instance.
-			renderer.material.SetTexture(0,Texture);
+			renderer.material.mainTexture = Texture;
 		}
 		End();
 	}

@@ -101,11 +101,11 @@ public class ShowUserStateMap : MonoBehaviour
                 switch (i)
                 {
                     case 0:
-                        Label.text = "小主人博闻强记，当个小学霸毫无压力呀";
+                        Label.text = "善思考爱动脑，小神童说的就是他咯！";
                         sound.clip = Logical;
                         break;
                     case 1:
-                        Label.text = "善思考爱动脑，小神童说的就是他咯！";
+                        Label.text = "小主人有创造天赋呦，培养他当个小艺术家吧。";
                         sound.clip = Creativity;
                         break;
                     case 2:
@@ -113,11 +113,11 @@ public class ShowUserStateMap : MonoBehaviour
                         sound.clip = Comprehensive;
                         break;
                     case 3:
-                        Label.text = "反应敏捷，手眼协调能力强。猴子也要拜他为王！";
+                        Label.text = "小主人博闻强记，当个小学霸毫无压力呀";
                         sound.clip = Memory;
                         break;
                     case 4:
-                        Label.text = "小主人有创造天赋呦，培养他当个小艺术家吧。";
+                        Label.text = "反应敏捷，手眼协调能力强。猴子也要拜他为王！";
                         sound.clip = Reactivity;
                         break;
                 }

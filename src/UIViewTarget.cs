@@ -39,7 +39,7 @@ public class UIViewTarget : MonoBehaviour {
 	    else {
 	        Camera c = SceneManager.Instance.ARDrawViewCamera;
 	        float angelcenter = c.fieldOfView;
-	        float f =  1/Mathf.Sin(angelcenter);
+	        float f =  1/Mathf.Sin(angelcenter * Mathf.Deg2Rad);
 	        // The target offset is this handle's local offset scaled by Delta and by the camera
 	        // factor.
 	        viewBox.ViewTarget.transform.localPosition = transform.localPosition *Delta *f;

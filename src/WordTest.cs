@@ -37,6 +37,11 @@ public class WordTest : MonoBehaviour
         SelectIndex = -1;
         CorrectIndex = UnityEngine.Random.Range(0, 3);
         var OffsetIndex = UnityEngine.Random.Range(1, NameList.Count);
+        // Half the list would bring the third option back to the first one's word.
+        if (OffsetIndex * 2 == NameList.Count)
+        {
+            OffsetIndex = 1;
+        }
         int index = (UnityEngine.Random.Range(0, NameList.Count)+OffsetIndex) % NameList.Count;
         for (int i = 0; i < 3; i++)
         {

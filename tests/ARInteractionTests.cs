@@ -417,6 +417,7 @@ public class ARInteractionTests : EngineTest
             parrot.gameObject.AddComponent<SpeekDefault>();
             SpeekObjectAgent button = Add<SpeekObjectAgent>("SpeakButton");
             Frames(1);
+            ia.MicroPhone.Play();
             Track(h, true);
             Assert.True(audio.GetComponent<AudioSource>().mute);
 

@@ -47,6 +47,7 @@ public class ActionTests : EngineTest
         GameObject door = Obj("Door"), gate = Obj("Gate"), box = Obj("Box"), dog = Obj("Dog");
         door.SetActive(false);
         box.SetActive(false);
+        dog.SetActive(false);
         Obj("Body", dog).AddComponent<Animator>();
         Schedule schedule = Add<Schedule>("Schedule");
         AudioClip song = AudioClip.Create("song", 44100, 1, 44100, false);
@@ -69,6 +70,7 @@ public class ActionTests : EngineTest
         put.target = dog;
         put.Instantiate = true;
         put.LocalPostion = Vector3.one;
+        put.LocalActive = true;
         PlayAnim anim = Step<PlayAnim>(list);
         anim.PutObject = put;
         anim.StateName = "Run";
@@ -76,6 +78,10 @@ public class ActionTests : EngineTest
         RemovePutObject remove = Step<RemovePutObject>(list);
         remove.PutObject = put;
         remove.Destroy = false;
+        SetUiTexture paint = Step<SetUiTexture>(list);
+        paint.Texture = new Texture2D(1, 1);
+        paint.renderer = Add<MeshRenderer>("Board");
+        paint.renderer.sharedMaterial = new Material((Shader)null);
         Step<PlayBGMAction>(list).Clip = song;
         Step<MuteBGM>(list).Mute = true;
         Player(list);
@@ -100,10 +106,12 @@ public class ActionTests : EngineTest
         Assert.Equal(Vector3.one, copy.transform.localPosition);
         Assert.True(copy.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Run"));
         Assert.True(copy.activeSelf);
+        Assert.False(dog.activeSelf);
         Assert.Equal(0, ends);
 
         EngineHost.Wait(0.6f);
         Assert.False(copy.activeSelf);
+        Assert.Same(paint.Texture, paint.renderer.material.mainTexture);
         AudioSource music = audio.GetComponent<AudioSource>();
         Assert.Same(song, music.clip);
         Assert.True(music.isPlaying);
@@ -126,6 +134,8 @@ public class ActionTests : EngineTest
         Assert.False(player.pausing);
 
         player.Restart();
+        player.Pause();
+        player.Continue();
         player.Pause();
         EngineHost.Wait(1.5f);
         Assert.False(door.activeSelf);
@@ -152,10 +162,12 @@ public class ActionTests : EngineTest
         ActionList list = Add<ActionList>("List");
         PlayNGUITween pop = Step<PlayNGUITween>(list);
         pop.Tweeners.Add(a);
+        pop.Tweeners.Add(null);
         pop.PlayTween = b.gameObject.AddComponent<UIPlayTween>();
         PlayNGUITweenLine line = Step<PlayNGUITweenLine>(list);
         line.Tweeners.Add(c);
         line.Tweeners.Add(d);
+        line.Tweeners.Add(null);
         Step<ShowDialog>(list).AutoEnd = true;
         ShowDialog say = Step<ShowDialog>(list);
         say.uiDialog = Add<UILabel>("Label");

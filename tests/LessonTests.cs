@@ -13,6 +13,12 @@ public class LessonTests : EngineTest
     GameObject signs;
     InterActionBase act;
 
+    class Counted : InterActionBase
+    {
+        public int inits;
+        public override void Init(params object[] param) { inits++; base.Init(param); }
+    }
+
     // The farm scene: account, cameras, five UI layers, managers, a sign prefab (id 1) and one interaction.
     public LessonTests()
     {
@@ -42,7 +48,7 @@ public class LessonTests : EngineTest
         manager.Creater.UI = false;
         manager.Creater.current = new SceneCreater.SceneObject { ResourcePath = new List<string> { "Farm/Ground" } };
         EngineHost.RegisterResource("Farm/Ground", new GameObject("Ground"));
-        act = Add<InterActionBase>("Act");
+        act = Add<Counted>("Act");
         act.gameObject.SetActive(false);
     }
 
@@ -121,6 +127,7 @@ public class LessonTests : EngineTest
         button.lesson = line.lessons[1];
         Frames(5);
         Sign(a0).SendMessage("OnClick");
+        Sign(a0).SendMessage("OnClick");
         EngineHost.Wait(1);
         Assert.False(uiCam.GetComponent<UICamera>().enabled);
         Assert.False(line.lessons[0].Actting);
@@ -128,6 +135,7 @@ public class LessonTests : EngineTest
         Assert.True(uiCam.GetComponent<UICamera>().enabled);
         Assert.True(line.lessons[0].Actting);
         Assert.True(act.gameObject.activeSelf);
+        Assert.Equal(1, ((Counted)act).inits);
 
         // A button's ClickStartLesson closes layer 4 and flies to its lesson, even one not yet reached.
         button.PlayWithoutEnd();

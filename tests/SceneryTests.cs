@@ -98,6 +98,7 @@ public class SceneryTests : EngineTest
         Drag(840, 60);
         ViewBox box = look.viewTarget.viewBox;
         Vector3 seen = box.ViewTarget.transform.position;
+        Near(look.viewTarget.transform.localPosition * 0.1f / Mathf.Sin(Mathf.PI / 3), box.ViewTarget.transform.localPosition);
         box.SendMessage("OnTriggerStay", box.ViewTarget.GetComponent<Collider>());
         EngineHost.Frame();
         Near((seen - head.transform.position).normalized, head.transform.forward);

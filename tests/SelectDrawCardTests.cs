@@ -34,6 +34,21 @@ public class SelectDrawCardTests : EngineTest
     static int Lit(Stars stars) => stars.stars.Count(s => s.activeSelf);
 
     [Fact]
+    public void AnOptionOnPressSelectsOnceATouch()
+    {
+        Add<FingerGestures>("Gestures");
+        Option o = Choice("O", true);
+        o.UseClick = false;
+        o.Player = o.gameObject.AddComponent<ActionPlayer>();
+        Frames(1);
+        o.SendMessage("OnPress", true);
+        Assert.True(o.Selected);
+        o.Reset();
+        o.SendMessage("OnPress", false);
+        Assert.False(o.Selected);
+    }
+
+    [Fact]
     public void SelectLessonEndsWhenTheRightOptionIsPicked()
     {
         Stars stars = Add<Stars>("Stars");

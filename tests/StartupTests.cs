@@ -122,6 +122,9 @@ public class StartupTests : EngineTest
         Add<ChangeSceneAgent>("Back").ChangeBack();
         Assert.Equal("Menu", Application.loadedLevelName);
         Assert.Empty(ChangeScene.sceneStack);
+        ChangeScene.ChangeToScene("Farm");
+        ChangeScene.ChangeBack();
+        Assert.Empty(ChangeScene.sceneStack);
     }
 
     // ToMask: bit 1 the scene change, bit 2 the content; the loading screen stays while either is set.

@@ -147,6 +147,14 @@ public class StoryQuizTests : EngineTest
         EngineHost.Wait(1.1f);
         Assert.Equal("1", quiz.Bonus.text);
         Assert.Equal(-1, quiz.SelectIndex);
+
+        // Four words: the three options still show three different ones.
+        quiz.NameList.Add("pig"); quiz.Namelength.Add(3); quiz.Clips.Add(null);
+        for (int i = 0; i < 30; i++)
+        {
+            quiz.Question();
+            Assert.Equal(3, quiz.Options.Select(o => o.Word.spriteName).Distinct().Count());
+        }
     }
 
     [Fact]
@@ -194,6 +202,13 @@ public class StoryQuizTests : EngineTest
         pond.StartNet();
         pond.SendMessage("OnDragOver", net.gameObject);
         Assert.False(pond.Net);
+
+        // A perspective camera keeps the net at its depth.
+        cam.orthographic = false;
+        cam.transform.position = new Vector3(0, 0, -10);
+        EngineHost.SetMouse(new Vector3(640, 360), true);
+        EngineHost.Frame();
+        SceneryTests.Near(Vector3.zero, net.transform.position);
     }
 
     [Fact]

@@ -73,9 +73,11 @@ public class VisualTests : EngineTest
         Assert.True(Playing(map.Comprehensive));
         map.gameObject.SetActive(false);
         Assert.False(map.dz.gameObject.activeSelf);
+        a.Comprehensive.value = 2; a.Reactivity.value = 12;
         map.gameObject.SetActive(true);
         Frames(40);
-        Assert.Single(GlobeAudio.Instance.GetComponents<AudioSource>(), s => s.clip == map.Comprehensive && s.isPlaying);
+        Assert.Contains("反应敏捷", map.Label.text);
+        Assert.Single(GlobeAudio.Instance.GetComponents<AudioSource>(), s => s.clip == map.Reactivity && s.isPlaying);
     }
 
     [Fact]
