@@ -189,7 +189,8 @@ public class VisualTests : EngineTest
         var gb = fx.AddComponent<CbGbuffer>();
         fx.AddComponent<CbGrapPass>();
         fx.AddComponent<CbGrapPass>();
-        var ball = Add<MeshFilter>("Ball");
+        var ball = Add<MeshFilter>("Ball", Obj("Big"));
+        ball.transform.parent.localScale = Vector3.one * 2;
         ball.mesh = new Mesh { name = "ball" };
         gb.trans.Add(ball);
         Frames(1);
@@ -197,7 +198,8 @@ public class VisualTests : EngineTest
         Assert.Equal("drawGbuffer", opaque.name);
         Assert.Equal("SetRenderTarget _GBufferScreenCopyTexture", opaque.Commands[1]);
         Assert.StartsWith("DrawMesh ball", opaque.Commands[3]);
-        Assert.Equal("SetRenderTarget CurrentActive", opaque.Commands[4]);
+        Assert.EndsWith(ball.transform.localToWorldMatrix.ToString(), opaque.Commands[3]);
+        Assert.Equal("SetRenderTarget CameraTarget", opaque.Commands[4]);
         Assert.Equal("SetGlobalTexture _GBufferTexture _GBufferScreenCopyTexture", opaque.Commands[5]);
         CommandBuffer grab = Assert.Single(cam.GetCommandBuffers(CameraEvent.BeforeForwardAlpha));
         Assert.Equal(new[] { "GetTemporaryRT _ScreenCopyTexture -1 -1 0 Bilinear", "Blit CurrentActive _ScreenCopyTexture",

@@ -6,7 +6,7 @@ namespace UnityEngine.Rendering
 {
     public enum CameraEvent { BeforeForwardOpaque = 10, BeforeForwardAlpha = 16 }
 
-    public enum BuiltinRenderTextureType { None = 0, CurrentActive = 1 }
+    public enum BuiltinRenderTextureType { None = 0, CurrentActive = 1, CameraTarget = 2 }
 
     public struct RenderTargetIdentifier
     {
@@ -50,7 +50,7 @@ namespace UnityEngine.Rendering
         public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest) { Add("Blit", source, dest); }
         public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int submeshIndex, int shaderPass)
         {
-            Add("DrawMesh", mesh == null ? "null" : mesh.name, material == null ? "null" : material.name, submeshIndex, shaderPass);
+            Add("DrawMesh", mesh == null ? "null" : mesh.name, material == null ? "null" : material.name, submeshIndex, shaderPass, matrix);
         }
         public void SetGlobalTexture(string name, RenderTargetIdentifier value) { Add("SetGlobalTexture", name, value); }
     }

@@ -142,6 +142,8 @@ namespace UnityEngine
             for (int i = 0; i < 16; i++) if (!this[i].Equals(((Matrix4x4)o)[i])) return false;
             return true;
         }
+        // The four columns, as Vector4 prints them.
+        public override string ToString() { return GetColumn(0) + " " + GetColumn(1) + " " + GetColumn(2) + " " + GetColumn(3); }
         public override int GetHashCode() { return GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1); }
     }
 }

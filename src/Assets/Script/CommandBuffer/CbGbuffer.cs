@@ -44,15 +44,15 @@ namespace Assets.Script.CommandBuffer
 
                 foreach (var v in trans)
                 {
-                    // Built from world position and rotation but local scale, so a mesh under a
-                    // scaled parent draws at the wrong size.
-                    modelMatrix = Matrix4x4.TRS(v.transform.position, v.transform.rotation, v.transform.localScale);
+                    // The mesh's whole world transform, so a mesh under a scaled parent draws at its
+                    // size on screen.
+                    modelMatrix = v.transform.localToWorldMatrix;
                     cb.DrawMesh(v.mesh, modelMatrix, NormalMaterial, 0, 0);
 
                 }
                 // Switching back to the camera target before forward opaque lets the normal scene
-                // draw where it would have.
-                cb.SetRenderTarget(BuiltinRenderTextureType.CurrentActive);
+                // draw where it would have; the current target is still the normal copy here.
+                cb.SetRenderTarget(BuiltinRenderTextureType.CameraTarget);
 
                 cb.SetGlobalTexture("_GBufferTexture", gb);
 
