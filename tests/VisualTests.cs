@@ -158,6 +158,28 @@ public class VisualTests : EngineTest
         Near(new Vector3(-x, y), mesh.vertices[verts - 1]);
     }
 
+    // Not square: the plain quad spans its own width and height, a rim meets the bottom side past the
+    // bottom corner, and a tall ellipse's left side is sampled from its bottom.
+    [Fact]
+    public void NonSquareZonesKeepToTheirRectangle()
+    {
+        var plain = Zone(DrawZone.ZoneStyle.None, 0);
+        var rect = Zone(DrawZone.ZoneStyle.Rect, 260);
+        plain.HelfWidth = rect.HelfWidth = 2;
+        var left = Zone(DrawZone.ZoneStyle.Circle, 300);
+        var bottom = Zone(DrawZone.ZoneStyle.Circle, 340);
+        left.HelfHeight = bottom.HelfHeight = 2;
+        left.tangents = bottom.tangents = 4;
+        Wake();
+        plain.Show(); rect.Show(); left.Show(); bottom.Show();
+        Mesh quad = plain.GetComponent<MeshFilter>().mesh;
+        Near(new Vector3(2, 1), quad.vertices[3]);
+        Assert.Equal(new Vector2(1, 1), quad.uv[3]);
+        Near(new Vector3(-1.1918f, -1), rect.GetComponent<MeshFilter>().mesh.vertices[2]);
+        Assert.Equal(26, left.GetComponent<MeshFilter>().mesh.vertices.Length);
+        Assert.Equal(32, bottom.GetComponent<MeshFilter>().mesh.vertices.Length);
+    }
+
     [Fact]
     public void CircleZoneFollowsEllipseAndPolygonNeedsFiveCorners()
     {

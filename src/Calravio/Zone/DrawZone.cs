@@ -211,8 +211,10 @@ namespace Calravio.Zone
             vList.Add(new Vector3(0.0f, 0.0f, 0));
             vList.Add(new Vector3(0, 0, 1));
 
+        // The edge meets the top side up to the top corners' half angle, the left side up to the
+        // bottom corners', and the bottom side beyond; a square's corners are at 90 and 270.
         //top
-        if (angle <= 90)
+        if (_hAngleRadian <= Mathf.Atan2(HelfWidth, HelfHeight))
         {
             fy = HelfHeight;
             // Example: angle 60, HelfHeight 1 gives fx = tan(30 degrees) = 0.577, inside the half
@@ -223,7 +225,7 @@ namespace Calravio.Zone
             vList.Add(new Vector3(fx, fy));
         }
         //left
-        else if (angle <= 270)
+        else if (_hAngleRadian <= Mathf.PI - Mathf.Atan2(HelfWidth, HelfHeight))
         {
             fx = HelfWidth;
             // Cotangent of the half angle gives the height where the edge meets the side; past 180
@@ -239,7 +241,7 @@ namespace Calravio.Zone
         else if (angle <= 360)
         {
             fy = -HelfHeight;
-            // fy is negative and tan of a half angle above 135 degrees is negative, so fx comes
+            // fy is negative and tan of a half angle above 90 degrees is negative, so fx comes
             // out positive.
             fx = fy * Mathf.Tan(_hAngleRadian);
             fx = Mathf.Min(HelfWidth, fx);
@@ -434,14 +436,15 @@ namespace Calravio.Zone
         List<Vector3> vList = new List<Vector3>();
         vList.Add(new Vector3(0.0f, 0.0f, 0));
         vList.Add(new Vector3(0, 0, 1));
-        if (angle <= 90.0f)
+        // The same sides as the rectangle's, chosen by the corners' half angles.
+        if (_hAngleRadian <= Mathf.Atan2(HelfWidth, HelfHeight))
         {
             fy = (HelfHeight);
             fx = Mathf.Tan(_hAngleRadian) * fy;
             fx = Mathf.Min(HelfWidth, fx);
             // With tangents 0 the zone keeps the rectangle outline; otherwise the outline follows
-            // the ellipse.
-            if (tangents == 0)
+            // the ellipse. A zero angle has no width to follow, so it keeps the outline too.
+            if (tangents == 0 || fx == 0)
             {
                 vList.Add(new Vector3(-fx, fy));
                 vList.Add(new Vector3(fx, fy));
@@ -451,7 +454,7 @@ namespace Calravio.Zone
                 vList.AddRange(TanCircleVerts(-fx, fy, 0));
             }
         }
-        else if (angle <= 270.0f)
+        else if (_hAngleRadian <= Mathf.PI - Mathf.Atan2(HelfWidth, HelfHeight))
         {
             fx = (HelfWidth);
             fy = 1 / Mathf.Tan(_hAngleRadian) * fx;
@@ -465,7 +468,7 @@ namespace Calravio.Zone
             }
             else
             {
-                vList.AddRange(TanCircleVerts(-fx, fy, -HelfWidth));
+                vList.AddRange(TanCircleVerts(-fx, fy, -HelfHeight));
             }
 
         }
@@ -486,7 +489,7 @@ namespace Calravio.Zone
             }
             else
             {
-                vList.AddRange(TanCircleVerts(-fx, fy, -HelfWidth));
+                vList.AddRange(TanCircleVerts(-fx, fy, -HelfHeight));
             }
         }
 

@@ -158,9 +158,9 @@ namespace Calravio.Zone
             return new Vector3[]
             {
                 new Vector3(0.0f, 0.0f, 0.0f),
-                new Vector3(HelfHeight, 0.0f, 0.0f),
-                new Vector3(0.0f, HelfWidth, 0.0f),
-                new Vector3(HelfHeight, HelfWidth, 0.0f)
+                new Vector3(HelfWidth, 0.0f, 0.0f),
+                new Vector3(0.0f, HelfHeight, 0.0f),
+                new Vector3(HelfWidth, HelfHeight, 0.0f)
             };
         }
 
