@@ -46,8 +46,8 @@ public class ChangeScene:MonoBehaviour
         /// </summary>
         public int ToMask(){
             int mask = 0;
-            mask |= ChangeScene ? 1 : 0;
-            mask |= ScenCreate ? 2 : 0;
+            mask |= ChangeScene ? ChangeSceneID : 0;
+            mask |= ScenCreate ? ScenCreateID : 0;
             return mask;
         }
 
@@ -95,7 +95,7 @@ public class ChangeScene:MonoBehaviour
             // A zero-second delay, so only the 0.85 progress check applies.
             if (AnimTime + TimeSpan.FromSeconds(0) < DateTime.Now && async.progress > 0.85f)
             {
-                ChangeProcess &= ~1;
+                ChangeProcess &= ~ProcessMask.ChangeSceneID;
                 Debug.Log(async.progress);
                 async.allowSceneActivation = true;
 
@@ -103,7 +103,7 @@ public class ChangeScene:MonoBehaviour
 
             if (async.isDone)
             {
-                ChangeProcess &= ~1;
+                ChangeProcess &= ~ProcessMask.ChangeSceneID;
                 Debug.Log(async.progress);
                 async.allowSceneActivation = true;
                 // Returning false ends the per-frame callback; true keeps it running.

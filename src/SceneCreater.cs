@@ -33,7 +33,7 @@ public class SceneCreater : MonoBehaviour
         // With an empty list the creation bit is cleared and OnFinish is never called.
         if (current != null && current.ResourcePath.Count == 0)
         {
-            ChangeScene.ChangeProcess &= ~2;
+            ChangeScene.ChangeProcess &= ~ChangeScene.ProcessMask.ScenCreateID;
             Finish = true;
         }
 	}
@@ -114,7 +114,7 @@ public class SceneCreater : MonoBehaviour
                     // ChangeProcess is 0, so without a running mask the creator waits forever.
                     if (ChangeScene.ChangeProcess != 0 && (ChangeScene.ChangeProcess & ChangeScene.ProcessMask.ChangeSceneID) == 0)
                     {
-                        ChangeScene.ChangeProcess &= ~2;
+                        ChangeScene.ChangeProcess &= ~ChangeScene.ProcessMask.ScenCreateID;
 
                         Finish = true;
 
