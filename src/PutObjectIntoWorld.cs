@@ -18,7 +18,7 @@ public class PutObjectIntoWorld : FarmActionBase
 		// With Instantiate on, a copy is made only once and later plays place the same copy again.
 		if (Instantiate) {
 			if (targetInstance==null)				 	
-				targetInstance = (GameObject)GameObject.Instantiate (target);
+				targetInstance = GameObject.Instantiate (target);
 		} else {
 			targetInstance = target;
 		}
@@ -53,7 +53,7 @@ public class PutObjectIntoWorld : FarmActionBase
 	[ContextMenu("RunPlay")]
 	public void RunPlay(){
 		World world=FindObjectOfType<World>();
-		targetInstance = (GameObject)GameObject.Instantiate (target);
+		targetInstance = GameObject.Instantiate (target);
 		world.PutIntoWorld (targetInstance, LocalPostion, LocalScale, LocalRoation);
 	}
 }

@@ -151,7 +151,7 @@ public class SceneCreater : MonoBehaviour
             foreach (string item in current.ResourcePath)
             {
                 GameObject go = Resources.Load<GameObject>(item);
-                GameObject newGo = Instantiate(go) as GameObject;
+                GameObject newGo = Instantiate(go);
                 newGo.name = newGo.name.Replace("(Clone)", string.Empty);
                 AllInEditor.Add(newGo);
             }

@@ -72,7 +72,7 @@ public class SplitInterAction : InterActionBase
     {
         // A swipe must cover more than 200 screen pixels between press and release to split.
         // Shorter drags only hide the marker.
-        if (Vector2.Distance(dragStartPoint, (Vector2)Input.mousePosition) > 200)
+        if (Vector2.Distance(dragStartPoint, Input.mousePosition) > 200)
         {
             Split();
             PlayEffect();

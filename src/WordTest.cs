@@ -81,7 +81,7 @@ public class WordTest : MonoBehaviour
         var prefab = Resources.Load<GameObject>("WordTest/"+Name);
         if (prefab)
         {
-            instance =Instantiate(prefab) as GameObject;
+            instance =Instantiate(prefab);
             var t = instance.transform.localPosition;
             instance.transform.parent = World.Instance.WPos;
             instance.transform.localPosition = t;

@@ -15,7 +15,7 @@ public class waterCamera : MonoBehaviour {
 	/// texture with a 16-bit depth buffer.
 	/// </summary>
 	public void NewRenderTexture(int TexWidth){
-		float aspect = (float)Screen.height / (float)Screen.width;
+		float aspect = (float)Screen.height / Screen.width;
 		WaterCamera.targetTexture = new RenderTexture(TexWidth, (int)(TexWidth * aspect), 16);
 	}
 	

@@ -9,7 +9,7 @@ namespace Assets.Tools.Script.Helper
         /// </summary>
         public static GameObject AddInstantiate(GameObject parent, GameObject prefab)
         {
-            GameObject go = (GameObject)Object.Instantiate(prefab);
+            GameObject go = Object.Instantiate(prefab);
             Transform t = go.transform;
             t.parent = parent.transform;
             t.localPosition = prefab.transform.localPosition;
