@@ -60,7 +60,6 @@ public class GetTexture : MonoBehaviour
         Matrix4x4 A = GL.GetGPUProjectionMatrix(cameraObject.GetComponent<Camera>().projectionMatrix, false);
         Matrix4x4 B = cameraObject.GetComponent<Camera>().worldToCameraMatrix;
         Matrix4x4 C = shaderObject.GetComponent<Renderer>().localToWorldMatrix;
-        Matrix4x4 MVP = A*B*C;
-        return MVP;
+        return A*B*C;
     }
 }

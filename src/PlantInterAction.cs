@@ -37,8 +37,6 @@ public class PlantInterAction : InterActionBase
         Plant4Show = param[2] as GameObject;
         PlantField.SetActive (true);
 
-        this.plant3D = plant3D;
-
 		if(plant3D != null)
         foreach(var v in plant3D)
 		{

@@ -26,14 +26,13 @@ public class ScrubInterAction : InterActionBase {
 	public override void Init(params object[] param)
 	{
 		base.Init(param);
-		var group = param[0] as ScrubGroup;
 		WorldOBject = param[1] as GameObject;
 		ShowOBject = param[2] as GameObject;
 
 		WorldOBject.SetActive(true);
 		ShowOBject.SetActive(false);
 		
-		Group = group;
+		Group = param[0] as ScrubGroup;
 		Group.Reset();
 
 		GlobleCursor.Instance.UseCursorEffect(GlobleCursor.CursorEffect.MoveParticle);

@@ -32,7 +32,6 @@ public class SplitInterAction : InterActionBase
     public override void Init(params object[] param)
     {
         base.Init(param);
-        SplitObject splitObj = param[0] as SplitObject;
         WorldOBject = param[1] as GameObject;
         ShowOBject = param[2] as GameObject;
         // While splitting, the world object is shown and the display object hidden. Reset swaps
@@ -40,7 +39,7 @@ public class SplitInterAction : InterActionBase
         WorldOBject.SetActive(true);
         ShowOBject.SetActive(false);
         base.Init();
-        this.splitObj = splitObj;
+        splitObj = param[0] as SplitObject;
         splitObj.onDragStart = onDragStart;
         splitObj.onDragEnd = onDragEnd;
         base.Reset();

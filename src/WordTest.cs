@@ -49,7 +49,6 @@ public class WordTest : MonoBehaviour
             Options[i].Word.spriteName = NameList[index];
            
             Options[i].gou.SetActive(false);
-            Options[i].Word.spriteName = NameList[index];
             Options[i].WordBack.spriteName = "tzg" + Namelength[index];
             Options[i].EffectSound.clip = Clips[index];
             if (i == CorrectIndex)
