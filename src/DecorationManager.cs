@@ -31,10 +31,10 @@ public class DecorationManager : MonoBehaviour
         if (DecorationData != null)
         {
             // Instantiates from the stored template; null is returned for an unknown id.
-            GameObject am = Assets.Tools.Script.Helper.GameObjectUtilities.AddInstantiate(parent, DecorationData.decoration.gameObject);
+            GameObject obj = Assets.Tools.Script.Helper.GameObjectUtilities.AddInstantiate(parent, DecorationData.decoration.gameObject);
             // Templates may be kept inactive, so the clone is switched on explicitly.
-            am.SetActive(true);
-            Decoration decoration = am.GetComponent<Decoration>();
+            obj.SetActive(true);
+            Decoration decoration = obj.GetComponent<Decoration>();
             // Replaces any handler on the clone; a null click gives a decoration that neither
             // reacts nor sounds.
             decoration.onClick = click;

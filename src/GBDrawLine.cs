@@ -84,9 +84,9 @@ public class GBDrawLine : MonoBehaviour
         line.transform.localPosition = new Vector3(p1.x, p1.y, 0);
 
         float angle = (float)Math.Atan2(direction.y, direction.x);
-        Quaternion dd = new Quaternion();
-        dd.eulerAngles = new Vector3(0, 0, (float)(angle * 180 / Math.PI));
-        line.transform.localRotation = dd;
+        Quaternion rotation = new Quaternion();
+        rotation.eulerAngles = new Vector3(0, 0, (float)(angle * 180 / Math.PI));
+        line.transform.localRotation = rotation;
 
         return line;
     }

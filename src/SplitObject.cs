@@ -19,9 +19,9 @@ public class SplitObject : FGUIInput
             postions[item] = item.localPosition;
             Collider collider = item.gameObject.GetComponent<Collider>();
             collider.enabled = false;
-            Rigidbody gc = item.gameObject.GetComponent<Rigidbody>();
+            Rigidbody rigid = item.gameObject.GetComponent<Rigidbody>();
             // Pieces start without collision or gravity so they stay assembled.
-            gc.useGravity = false;
+            rigid.useGravity = false;
         }
     }
 
@@ -59,8 +59,8 @@ public class SplitObject : FGUIInput
             item.localPosition = postions[item];
             Collider collider = item.gameObject.GetComponent<Collider>();
             collider.enabled = false;
-            Rigidbody gc = item.gameObject.GetComponent<Rigidbody>();
-            gc.useGravity = false;
+            Rigidbody rigid = item.gameObject.GetComponent<Rigidbody>();
+            rigid.useGravity = false;
         }
         // The whole object takes swipes again. Split turns this collider off so the loose pieces
         // take the hits.
@@ -75,11 +75,11 @@ public class SplitObject : FGUIInput
             Transform item = SubObjects[i];
             Collider collider = item.gameObject.GetComponent<Collider>();
             collider.enabled = true;
-            Rigidbody gc = item.gameObject.GetComponent<Rigidbody>();
-            gc.useGravity = true;
+            Rigidbody rigid = item.gameObject.GetComponent<Rigidbody>();
+            rigid.useGravity = true;
             // All pieces are pushed up by 50. Even indices go +100 on z and odd indices -100, so
             // neighbours fly apart.
-            gc.AddForce(new Vector3(0, 50, i % 2 == 0 ? 100 : -100));
+            rigid.AddForce(new Vector3(0, 50, i % 2 == 0 ? 100 : -100));
         }
         Collider collider1 = gameObject.GetComponent<Collider>();
         collider1.enabled = false;

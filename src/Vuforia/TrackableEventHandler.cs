@@ -38,8 +38,8 @@ namespace Vuforia
         {
             if (prefabInstance == null)
             {
-                var assetBundle = Resources.Load<GameObject>(ResourcePath);
-                prefabInstance = GameObject.Instantiate(assetBundle);
+                var prefab = Resources.Load<GameObject>(ResourcePath);
+                prefabInstance = GameObject.Instantiate(prefab);
 
                 foreach (var openCloseUi in OpenClose)
                 {
