@@ -13,8 +13,6 @@ public class OSPIniter : MonoBehaviour {
 		OSPNative.GetIdentifier (null);
 	}
 
-	private static System.Action<string> iq;
-
 	[ContextMenu("TestGetIdentifier")]
 	public void TestGetIdentifier(){
 		OSPNative.GetIdentifier (delegate(string obj) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Tools.Script.Caller;
-using System;
 
 public class PlayAnimByState : MonoBehaviour
 {
@@ -9,7 +8,6 @@ public class PlayAnimByState : MonoBehaviour
     public int State;
     public string PlayStateName;
     DelayCall delay;
-    static Action mx;
 
     public void OnClick()
     {
